@@ -463,6 +463,12 @@ public class MainMenuScr : GUIItemsManager {
 	/// </summary>
 	private void createHourlyBonusNotificationforCraps()
 	{
+		// Only one bonus notification is kept: the new one replaces any scheduled before.
+		NotificationServices.CancelAllLocalNotifications();
+		LocalNotification notification = new LocalNotification();
+		notification.fireDate = getLastCollectedTime();
+		notification.alertBody = "Your hourly bonus is ready to collect!";
+		NotificationServices.ScheduleLocalNotification(notification);
 	}
 	
 	// Update is called once per frame
