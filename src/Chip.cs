@@ -104,7 +104,7 @@ public class Chip : MonoBehaviour {
 		
 		baloonText.GetComponent<GUIText>().material.color = Color.black;
 		if(gameObject.tag == "OddChip")
-			baloonText.text = "+" + _oddBetAmount;
+			baloonText.text = "-" + _oddBetAmount;
 		else
 			baloonText.text = "-" + _oddBetAmount;
 		// Cleared here so the lose balloon is created once, even though Update checks the flag

@@ -479,9 +479,7 @@ public class MainMenuScr : GUIItemsManager {
 		
 		// A later calendar date than the stored one makes the bonus available regardless of
 		// dateDiff.
-		if(DateTime.Now.Year>getLastCollectedTime().Year 
-		   || DateTime.Now.Month>getLastCollectedTime().Month 
-		   || DateTime.Now.Day>getLastCollectedTime().Day)
+		if(DateTime.Now.Date>getLastCollectedTime().Date)
 		{
 			if(_BonusImage.activeSelf)
 			{
