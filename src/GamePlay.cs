@@ -83,6 +83,14 @@ void Start () {
 					}							
 					if(t1.name=="Pass Line"||t1.name=="Don't Pass Bar"||t1.name=="Don't Pass Bar001")
 					{
+						// With a point on, line chips are made clickable and tagged OddChip. This
+						// lets odds be placed and then paid through the odd-chip path in
+						// settlement.
+						foreach(GameObject  obj in t1.GetComponent<ColliderScript>()._chipList)
+						{
+							obj.collider.enabled=true;
+							obj.tag="OddChip";
+						}
 						t1.tag="Untagged";
 					}							
 				}	
@@ -104,14 +112,6 @@ void Start () {
 					}	
 					if(t1.name=="Pass Line"||t1.name=="Don't Pass Bar"||t1.name=="Don't Pass Bar001")
 					{
-						// With no point, line chips are made clickable and tagged OddChip. This
-						// lets odds be placed and then paid through the odd-chip path in
-						// settlement.
-						foreach(GameObject  obj in t1.GetComponent<ColliderScript>()._chipList)
-						{
-							obj.collider.enabled=true;
-							obj.tag="OddChip";
-						}
 						t1.tag="Colliders";
 					}	
 				}	
