@@ -67,7 +67,7 @@ public static class Program
 		return "unknown command: " + string.Join(" ", words);
 	}
 
-	static void Press(Vector2 at, bool down)
+	public static void Press(Vector2 at, bool down)
 	{
 		Engine.SetPointer(at.x, at.y, down);
 		Engine.Frame();
