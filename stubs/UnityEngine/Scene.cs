@@ -255,6 +255,11 @@ namespace UnityEngine
 		/// <summary>Empties the scene and restarts time and input; the preferences are read again from their file.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject g in Scene.objects)
+			{
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+			}
 			Scene.objects.Clear();
 			Scene.pendingDestroy.Clear();
 			Scene.routines.Clear();
