@@ -280,6 +280,7 @@ public class ScoreObj : MonoBehaviour {
 	
 	public void beginAnimationFinished(){
 		stopAllActions();
+		GameObject.Destroy(gameObject);
 	}
 	
 	public void stopAllActions()
