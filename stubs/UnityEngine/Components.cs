@@ -274,7 +274,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static string GetString(string key) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : ""; }
 		public static void SetString(string key, string value) { Values[key] = value; }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			List<string> lines = new List<string>();

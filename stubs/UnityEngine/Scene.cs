@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -68,7 +67,6 @@ namespace UnityEngine
 		{
 			Engine.exceptions++;
 			Debug.Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
-			if (Engine.rethrow) ExceptionDispatchInfo.Capture(e).Throw();
 		}
 
 		internal static List<MonoBehaviour> LiveBehaviours()
@@ -220,12 +218,9 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static int exceptions;
-		internal static bool rethrow;
 		internal static bool quitRequested;
 		/// <summary>How many script exceptions were logged since the scene was emptied.</summary>
 		public static int Exceptions { get { return exceptions; } }
-		/// <summary>Let a script's exception end the frame instead of being logged (tests).</summary>
-		public static bool Rethrow { get { return rethrow; } set { rethrow = value; } }
 		/// <summary>Set once the game asked to quit.</summary>
 		public static bool QuitRequested { get { return quitRequested; } }
 
