@@ -94,7 +94,9 @@ public static class TableScene
 				Vector3 size = table ? new Vector3((float)Areas[a, 3], 1, (float)Areas[a, 4]) : new Vector3(0.8f, 1, name.StartsWith("Blank") ? 0.5f : 0.6f);
 				GameObject area = Piece(name, at, size, null);
 				area.transform.parent = colliderParents[s].transform;
-				area.tag = "Colliders";
+				// The scene starts with no point on, as GamePlay.Update leaves it: Come and Don't Come take no chips, the boxes are hidden.
+				area.tag = name == "Come" || name == "Don't Come BAr" ? "Untagged" : "Colliders";
+				area.SetActive(table);
 				area.renderer.enabled = false;
 				area.AddComponent<Collider>().size = new Vector3(1, 0.02f, 1);
 				area.AddComponent<ColliderScript>()._HighLightMaterial = new Material[] { hover, bet };

@@ -43,6 +43,10 @@ public class TableTests : GameTest
 		Assert.Null(GameObject.Find("Chip5(Clone)"));
 		Assert.Equal(490, Funds);
 		Assert.Equal("10", Label("BetAmount"));
+
+		Drag("Chip5", "Come");
+		Assert.Null(GameObject.Find("Chip5(Clone)"));
+		Assert.Equal(490, Funds);
 	}
 
 	[Fact]
