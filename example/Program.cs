@@ -3,6 +3,7 @@
 //   tap NAME            press and release the pointer on the live object of that name
 //   drag NAME TARGET    drag the rack chip NAME so that it lies over the betting area TARGET
 //   wait SECONDS        let that much game time pass
+//   pause, resume       send OnApplicationPause(true) or (false), as the phone does when the app leaves or comes back
 // A name with spaces goes in double quotes. After each command it prints what the screen shows.
 using System;
 using System.Collections.Generic;
@@ -20,7 +21,7 @@ public static class Program
 		Engine.Run(1);
 		Show();
 		string line;
-		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		while ((line = Console.ReadLine()) != null)
 		{
 			string[] words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 			if (words.Length == 0 || words[0].StartsWith("#")) continue;
@@ -39,6 +40,11 @@ public static class Program
 		if (words[0] == "wait" && words.Length == 2 && float.TryParse(words[1], out seconds) && seconds >= 0)
 		{
 			Engine.Run(seconds);
+			return null;
+		}
+		if ((words[0] == "pause" || words[0] == "resume") && words.Length == 1)
+		{
+			Engine.Pause(words[0] == "pause");
 			return null;
 		}
 		if (words[0] == "tap" && words.Length == 2)

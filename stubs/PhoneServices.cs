@@ -1,4 +1,4 @@
-// Stands in for the phone's native store, ads, game services, sharing and rating; it is not the real thing: it only prints what the player would see.
+// Stands in for the phone's native store, ads, game services and rating; it is not the real thing: it only prints what the player would see.
 using System;
 
 /// <summary>
@@ -25,23 +25,10 @@ public static class PhoneServices {
 			break;
 		case "Show_Banner_Top_Ads": line = "[ads] banner shown at the top"; break;
 		case "Show_Banner_Bottom_Ads": line = "[ads] banner shown at the bottom"; break;
-		case "Show_FullScreen_Ads": line = "[ads] full-screen ad shown"; break;
 		case "Hide_Banner_Ads": line = "[ads] banners hidden"; break;
-		case "Hide_FullScreen_Ads": line = "[ads] full-screen ad hidden"; break;
-		case "Send_Score": line = "[game services] score " + id + " sent"; break;
 		case "Send_Achievement": line = "[game services] achievement " + id + " sent"; break;
-		case "Send_Flurry": line = "[analytics] event " + id + " logged"; break;
-		case "Show_Score": line = "[game services] leaderboard shown"; break;
 		case "Show_Achievement": line = "[game services] achievements shown"; break;
 		case "RateApplication": line = "[rate] the player is asked to rate the app"; break;
-		case "ShowPopup": line = "[popup] " + id + " shown"; break;
-		case "Facebook": line = "[share] the Facebook share sheet is shown"; break;
-		case "Twitter": line = "[share] the Twitter share sheet is shown"; break;
-		case "MoreGames": line = "[ads] the more-games page is shown"; break;
-		case "ApplicationQuit":
-			Console.WriteLine("[app] the game quits");
-			UnityEngine.Application.Quit();
-			return answer;
 		default: line = "[phone] unknown request " + type + " " + id; break;
 		}
 		Console.WriteLine(line);

@@ -173,9 +173,9 @@ public class MenuTests : GameTest
 		Tap("ButtonPlay");
 		Assert.Equal("InsufficientFundScr", Screen());
 		Assert.Contains("[ads] banner shown at the bottom", Said());
-		Engine.Pause(true);
+		Assert.Null(Program.Play(new[] { "pause" }));
 		Assert.Contains("[chartboost] paused", Said());
-		Engine.Pause(false);
+		Assert.Null(Program.Play(new[] { "resume" }));
 		Assert.Contains("[chartboost] resumed", Said());
 		Engine.Quit();
 		Assert.Contains("[chartboost] stopped", Said());

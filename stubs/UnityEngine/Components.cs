@@ -245,7 +245,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int targetFrameRate;
-		public static void Quit() { Engine.quitRequested = true; }
 	}
 
 	// Kept in a plain text file, one preference a line; its path is PLAYERPREFS_FILE, else playerprefs.txt

@@ -218,11 +218,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		internal static int exceptions;
-		internal static bool quitRequested;
 		/// <summary>How many script exceptions were logged since the scene was emptied.</summary>
 		public static int Exceptions { get { return exceptions; } }
-		/// <summary>Set once the game asked to quit.</summary>
-		public static bool QuitRequested { get { return quitRequested; } }
 
 		/// <summary>Runs one frame of 1/60 s of game time.</summary>
 		public static void Frame() { Scene.Frame(); }
@@ -264,7 +261,6 @@ namespace UnityEngine
 			Screen.width = 1024;
 			Screen.height = 768;
 			exceptions = 0;
-			quitRequested = false;
 			PlayerPrefs.Reload();
 		}
 	}
