@@ -172,7 +172,7 @@ void Start () {
 		
 				_isPoinOn[PlayerPrefs.GetInt("StackBtnCount")] = false;
 				ChangePointObjectPosition (-1);
-			} else if (DataHandler.getDiceOutCome () == _point) {
+			} else if (DataHandler.getDiceOutCome () == _pointValues[PlayerPrefs.GetInt("StackBtnCount")]) {
 				foreach (Transform  t1 in _colliders[PlayerPrefs.GetInt("StackBtnCount")]) {
 					if (t1.name == "Pass Line") {
 						t1.GetComponent<ColliderScript>().OnWinBet(1);
@@ -455,15 +455,19 @@ void Start () {
 		} else {
 			foreach (Transform  t1 in _colliders[PlayerPrefs.GetInt("StackBtnCount")]) {
 				if (t1.name == "30to1_L") {
+					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 				if (t1.name == "15to1_L") {
+					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 				if (t1.name == "15to1_R") {
+					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 				if (t1.name == "30to1_R") {
+					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 			}

@@ -61,6 +61,22 @@ public class RulesTests : GameTest
 		Assert.Equal(-3.84f, Marker().transform.position.x);
 		Assert.Equal("PointOff", Marker().renderer.material.mainTexture.name);
 		AssertSettled("Pass Line", "Don't Pass Bar");
+
+		DataHandler.setFunds(5000);
+		Bet("Chip10", "Pass Line");
+		Roll(2, 2);
+		Tap("ButtonHome");
+		Tap("ButtonHighStack");
+		Tap("ButtonPlay");
+		Bet("Chip10", "Pass Line");
+		Roll(5, 5);
+		Tap("ButtonHome");
+		Tap("ButtonLowStack");
+		Tap("ButtonPlay");
+		Roll(1, 3);
+		Assert.False(Rules()._isPoinOn[0]);
+		Assert.True(Rules()._isPoinOn[1]);
+		Assert.Equal(5000 - 10 - 100 + 20, DataHandler.getFunds());
 	}
 
 	[Fact]
@@ -109,6 +125,10 @@ public class RulesTests : GameTest
 		Assert.Equal(funds -= 4, DataHandler.getFunds());
 		AssertSettled(Horns);
 		Assert.Equal(0, DataHandler._totalBet[0]);
+		Bet("Chip1", "15to1_L");
+		RollTotal(2);
+		Assert.Equal(funds -= 1, DataHandler.getFunds());
+		AssertSettled(Horns);
 	}
 
 	static readonly string[] Hards = { "8 to 1 _L", "10 t10 1_L", "10 t10 1_R", "8 to 1 _R" };
