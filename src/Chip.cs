@@ -140,9 +140,9 @@ public class Chip : MonoBehaviour {
 		mfAlfa -= 0.025f;
 		renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, mfAlfa);
 		// Lerp covers a fraction of the remaining distance each frame, so the chip slows as it
-		// nears its target.
+		// nears its target and never quite reaches it; within 0.01 of it, the chip is gone.
 		transform.position = Vector3.Lerp(transform.position, new Vector3(0, transform.position.y, 5*Screen.height/768f), Time.deltaTime * 2);
-			if(transform.position.z >= 5*Screen.height/768f){
+			if(transform.position.z >= 5*Screen.height/768f-0.01f){
 				_isMoveOnLose = false;
 			Destroy(gameObject);}
 	}

@@ -116,9 +116,9 @@ public class ChipSelection : MonoBehaviour {
 					{
 						
 						
-						// Any positive fund allows the click; the odds amount itself is not
-						// compared with the funds here.
-						if(DataHandler.getFunds()>0)
+						// The funds must cover one odds unit, except on the sixth click, which
+						// gives the odds back.
+						if(DataHandler.getFunds()>=mCurrentSellectedObject.GetComponent<Chip>()._oddBetAmount || mCurrentSellectedObject.GetComponent<Chip>()._mouseClickCount==5)
 						{
 							oddChipSelected=mCurrentSellectedObject;
 							mbRun1=true;
@@ -267,7 +267,7 @@ public class ChipSelection : MonoBehaviour {
 			miChipAmount=chipSelected.GetComponent<Chip>()._chipValue;
 			// A drop on a betting area adds the chip to the temporary list and raises both the
 			// running amount and the shown amount.
-			if (mChipHit.transform.tag=="Colliders") {
+			if (mChipHit.transform!=null && mChipHit.transform.tag=="Colliders") {
 				ObjectForRender=mChipHit.transform.gameObject;
 				mChipHit.transform.gameObject.GetComponent<ColliderScript>()._tempChipList.Add(chipSelected);
 				mChipHit.transform.gameObject.GetComponent<ColliderScript>()._betingAmount+=miChipAmount;
@@ -287,7 +287,7 @@ public class ChipSelection : MonoBehaviour {
 			}
 			// Funds drop only when the chip lands on a betting area, matching the total bet added
 			// above.
-			if (mChipHit.transform.tag=="Colliders") {
+			if (mChipHit.transform!=null && mChipHit.transform.tag=="Colliders") {
 				DataHandler.setFunds(DataHandler.getFunds()-miChipAmount);
 			}
 			mbRun=false;

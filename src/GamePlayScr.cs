@@ -222,8 +222,7 @@ public class GamePlayScr : GUIItemsManager {
 	/// </summary>
 	private void moveChipToDest()
 	{
-		// Both branches move chips toward the same point; only the z checked to stop the motion
-		// differs.
+		// Both branches move chips toward the same point and stop once chips[0] is on it.
 		if(iPhoneSettings.generation==iPhoneGeneration.iPodTouch4Gen || iPhoneSettings.generation==iPhoneGeneration.iPhone4)
 		{
 			foreach(GameObject chip in chips)
@@ -233,7 +232,7 @@ public class GamePlayScr : GUIItemsManager {
 				chip.transform.position = Vector3.MoveTowards(chip.transform.position, new Vector3(chip.transform.position.x, 0.03f, -2.4f*Screen.height/768f), Time.deltaTime*5);
 			}
 			// Only chips[0] is checked; an empty chips array throws here.
-			if(chips[0].transform.position.z==-2.65*Screen.height/768d)
+			if(chips[0].transform.position.z==-2.4f*Screen.height/768f)
 			{
 				isGamePlayStart = false;
 			}
@@ -244,7 +243,7 @@ public class GamePlayScr : GUIItemsManager {
 			{
 				chip.transform.position = Vector3.MoveTowards(chip.transform.position, new Vector3(chip.transform.position.x, 0.03f, -2.4f*Screen.height/768f), Time.deltaTime*5);
 			}
-			if(chips[0].transform.position.z==-2.4*Screen.height/768d)
+			if(chips[0].transform.position.z==-2.4f*Screen.height/768f)
 			{
 				isGamePlayStart = false;
 			}

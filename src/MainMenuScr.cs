@@ -562,7 +562,7 @@ public class MainMenuScr : GUIItemsManager {
 			chip.transform.position = Vector3.MoveTowards(chip.transform.position, new Vector3(chip.transform.position.x, 0.03f, -4.44f*Screen.height/768f), Time.deltaTime*5);
 		}
 		// The stop test uses chips[0] only; at a height of 768 the target z is -4.44.
-		if(chips[0].transform.position.z==-4.44*Screen.height/768d)
+		if(chips[0].transform.position.z==-4.44f*Screen.height/768f)
 		{
 			isGamePlayStart = false;
 		}

@@ -19,7 +19,12 @@ public class ScoreObj : MonoBehaviour {
     void Start()
     {
         // Starts straight away, so the initial delay and the screen-ratio rescale in
-        // beginAnimationWithCallBack are not applied here.
+        // beginAnimationWithCallBack are not applied here; the fade colours are.
+        if (_FadeOut)
+        {
+            _StartColor = new Color(0.5f, 0.5f, 0.5f, 1.0f);
+            _EndColor = new Color(0.0f, 0.0f, 0.0f, 0.0f);
+        }
         beginEntryAnimation();
     }
 
@@ -285,13 +290,11 @@ public class ScoreObj : MonoBehaviour {
 	
 	public void stopAllActions()
 	{
-        // Destroying the anim object also destroys this label. With no anim object, nothing
-        // happens.
+        // Destroys the anim object; the label itself stays until beginAnimationFinished.
         if (mAnimObj != null)
         {
             GameObject.Destroy(mAnimObj);
             mAnimObj = null;
-            GameObject.Destroy(gameObject);
         }
 	}
 	#endregion

@@ -43,6 +43,11 @@ public class TableTests : GameTest
 		Assert.Null(GameObject.Find("Chip5(Clone)"));
 		Assert.Equal(490, Funds);
 		Assert.Equal("10", Label("BetAmount"));
+		pointer = Hold("Chip5", new Vector2(512, 840));
+		Program.Press(pointer, false);
+		Wait(0.5f);
+		Assert.Null(GameObject.Find("Chip5(Clone)"));
+		Assert.Equal(490, Funds);
 
 		Drag("Chip5", "Come");
 		Assert.Null(GameObject.Find("Chip5(Clone)"));
@@ -111,6 +116,7 @@ public class TableTests : GameTest
 		Assert.Equal("20", Label("WinAmount"));
 		Assert.True(won == null);
 		Assert.True(lost.material.color.a <= 0);
+		Assert.True(lost.gameObject == null);
 		Assert.Equal(505, Funds);
 	}
 
@@ -159,14 +165,18 @@ public class TableTests : GameTest
 			Assert.Contains("[sound] " + clip + " plays", said);
 	}
 
+	static bool Sliding(MonoBehaviour screen) { return (bool)screen.GetType().GetField("isGamePlayStart", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen); }
+
 	[Fact]
 	public void BalloonsAndRackChipsAnimate()
 	{
 		Start();
 		Assert.Equal(-4.44f, GameObject.Find("Chip10").transform.position.z, 4);
+		Assert.False(Sliding(GameObject.Find("MainMenuScr(Clone)").GetComponent<MainMenuScr>()));
 		Tap("ButtonPlay");
 		Wait(0.5f);
 		Assert.Equal(-2.4f, GameObject.Find("Chip10").transform.position.z, 4);
+		Assert.False(Sliding(GameObject.Find("GamePlayScr(Clone)").GetComponent<GamePlayScr>()));
 
 		Program.Press(Hold("Chip10", Program.Where("Pass Line").Value), false);
 		GameObject text = GameObject.Find("BalloonText(Clone)");
@@ -181,12 +191,14 @@ public class TableTests : GameTest
 
 		GameObject prefab = GameObject.Find("Chip10").GetComponent<Chip>()._betingAmntDisplay;
 		ScoreObj score = prefab.GetComponent<ScoreObj>();
-		Color end = (Color)typeof(ScoreObj).GetField("_EndColor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(score);
+		FieldInfo endColor = typeof(ScoreObj).GetField("_EndColor", BindingFlags.NonPublic | BindingFlags.Instance);
 		foreach (EaseActionType type in new[] { EaseActionType.EaseNormal, EaseActionType.EaseCubic, EaseActionType.EaseExponential, EaseActionType.EaseElastic })
 		{
 			score._actionType = type;
 			GameObject image = (GameObject)Object.Instantiate(prefab);
 			GUITexture texture = image.GetComponent<GUITexture>();
+			Engine.Frame();
+			Color end = (Color)endColor.GetValue(image.GetComponent<ScoreObj>());
 			Wait(score._duration);
 			Assert.False(image == null);
 			Wait(0.05f);
@@ -197,6 +209,14 @@ public class TableTests : GameTest
 			Assert.Equal(score._EndScale.y, image.transform.localScale.y, 4);
 			Assert.Equal(end, texture.color);
 		}
+		GameObject delayed = (GameObject)Object.Instantiate(prefab);
+		Engine.Frame();
+		delayed.GetComponent<ScoreObj>().beginAnimationWithCallBack();
+		Wait(score._InitialStartDelay + score._duration / 2);
+		Assert.False(delayed == null);
+		Wait(score._duration / 2 + 0.1f);
+		Assert.True(delayed == null);
+		Assert.Equal(score._EndPos.x, delayed.transform.position.x, 4);
 	}
 
 	[Fact]
@@ -247,12 +267,17 @@ public class TableTests : GameTest
 
 		Drag("Chip50", "Pass Line");
 		Roll(2, 2);
-		DataHandler.setFunds(0);
+		DataHandler.setFunds(20);
 		Tap("Pass Line");
 		Assert.Equal("InsufficientFundScr", Screen());
 		Assert.Equal("GamePlay", PlayerPrefs.GetString("Status"));
 		Assert.Null(GameObject.Find("OddBetText(Clone)"));
+		Assert.Equal(20, Funds);
 		Tap("ButtonBack");
 		Assert.Equal("GamePlayScr", Screen());
+		DataHandler.setFunds(250);
+		for (int i = 0; i < 6; i++) Tap("Pass Line");
+		Assert.Equal("GamePlayScr", Screen());
+		Assert.Equal(250, Funds);
 	}
 }
