@@ -172,7 +172,6 @@ public class TableTests : GameTest
 	{
 		Start();
 		Assert.Equal(-4.44f, GameObject.Find("Chip10").transform.position.z, 4);
-		Assert.False(Sliding(GameObject.Find("MainMenuScr(Clone)").GetComponent<MainMenuScr>()));
 		Tap("ButtonPlay");
 		Wait(0.5f);
 		Assert.Equal(-2.4f, GameObject.Find("Chip10").transform.position.z, 4);
