@@ -73,6 +73,7 @@ public class ColliderScript : MonoBehaviour {
 			}
 			odds+=_betingAmount;
 			_betingAmount=0;
+			_BetIsOn=false;
 			_chipList.Clear();
 			DataHandler._totalBet[PlayerPrefs.GetInt("StackBtnCount")]-=odds;
 			DataHandler._losingAmount+=odds;

@@ -455,19 +455,15 @@ void Start () {
 		} else {
 			foreach (Transform  t1 in _colliders[PlayerPrefs.GetInt("StackBtnCount")]) {
 				if (t1.name == "30to1_L") {
-					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 				if (t1.name == "15to1_L") {
-					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 				if (t1.name == "15to1_R") {
-					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 				if (t1.name == "30to1_R") {
-					t1.gameObject.GetComponent<ColliderScript>()._BetIsOn = false;
 					t1.gameObject.GetComponent<ColliderScript>().OnLoseBet();
 				}
 			}
