@@ -14,7 +14,7 @@ public class CameraView : MonoBehaviour {
 		Camera.main.orthographicSize = Screen.height / 200f;
 		for(int i=0;i<_Bg.Length;i++)
 		{
-			if(_Bg[i].name == "Dice1" || _Bg[i].name == "Dice2" || _Bg[i].name == "Dice2" || _Bg[i].tag == "Chip")
+			if(_Bg[i].name == "Dice1" || _Bg[i].name == "Dice2" || _Bg[i].tag == "Chip")
 			{
 				// Dice and chips scale evenly by width only, keeping their shape; a 1536 wide
 				// screen gives a factor of 1.5.

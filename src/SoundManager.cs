@@ -1,4 +1,3 @@
-using System.Text;
 using UnityEngine;
 
 /// <summary>
@@ -51,10 +50,6 @@ public class SoundManager : MonoBehaviour {
                 else if (Buttonname == "ButtonPlay")
                 {
                     Camera.main.transform.audio.clip = _ButtonPlaySound;
-                }
-                else if (Buttonname == "ButtonBuyMore")
-                {
-                    Camera.main.transform.audio.clip = _ButtonBuyMoreSound;
                 }
                 else if (Buttonname == "ButtonBonusCollectNow")
                 {
