@@ -87,10 +87,7 @@ public class Chip : MonoBehaviour {
 		baloonText.transform.position = Camera.main.WorldToViewportPoint(new Vector3(transform.position.x, transform.position.y, transform.position.z+0.1f));
 		
 		baloonText.GetComponent<GUIText>().material.color = Color.black;
-		if(gameObject.tag == "OddChip")
-			baloonText.text = "+" + _oddBetAmount;
-		else
-			baloonText.text = "+" + _oddBetAmount;
+		baloonText.text = "+" + _oddBetAmount;
 
 	}
 	
@@ -103,10 +100,7 @@ public class Chip : MonoBehaviour {
 		baloonText.transform.position = Camera.main.WorldToViewportPoint(new Vector3(transform.position.x, transform.position.y, transform.position.z+0.1f));
 		
 		baloonText.GetComponent<GUIText>().material.color = Color.black;
-		if(gameObject.tag == "OddChip")
-			baloonText.text = "-" + _oddBetAmount;
-		else
-			baloonText.text = "-" + _oddBetAmount;
+		baloonText.text = "-" + _oddBetAmount;
 		// Cleared here so the lose balloon is created once, even though Update checks the flag
 		// every frame.
 		isLost = false;
