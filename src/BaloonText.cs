@@ -25,7 +25,7 @@ public class BaloonText : MonoBehaviour {
 			changeColor.actionWith(gameObject.GetComponent<GUIText>().material, new Color(1,1,1,0), _Duration);
 			
 			CMoveTo move_to = mAnimationObj.AddComponent<CMoveTo>();
-			move_to.actionWith(gameObject, (Vector2)(gameObject.transform.position + new Vector3(0, 0.1f, 0)), _Duration);
+			move_to.actionWith(gameObject, gameObject.transform.position + new Vector3(0, 0.1f, 0), _Duration);
 			
 			CSpawnAction spawnAnim = mAnimationObj.AddComponent<CSpawnAction>();
 			// Fade and move run together, and the callback fires only after both finish.

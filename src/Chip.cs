@@ -86,7 +86,7 @@ public class Chip : MonoBehaviour {
 		baloonText = Instantiate(_betingAmntDisplayText, new Vector3(transform.position.x, 0.3f, transform.position.z), Quaternion.identity) as GUIText;
 		baloonText.transform.position = Camera.main.WorldToViewportPoint(new Vector3(transform.position.x, transform.position.y, transform.position.z+0.1f));
 		
-		baloonText.GetComponent<GUIText>().material.color = Color.black;
+		baloonText.material.color = Color.black;
 		baloonText.text = "+" + _oddBetAmount;
 
 	}
@@ -99,7 +99,7 @@ public class Chip : MonoBehaviour {
 		baloonText = Instantiate(_betingAmntDisplayText, new Vector3(transform.position.x, 0.3f, transform.position.z), Quaternion.identity) as GUIText;
 		baloonText.transform.position = Camera.main.WorldToViewportPoint(new Vector3(transform.position.x, transform.position.y, transform.position.z+0.1f));
 		
-		baloonText.GetComponent<GUIText>().material.color = Color.black;
+		baloonText.material.color = Color.black;
 		baloonText.text = "-" + _oddBetAmount;
 		// Cleared here so the lose balloon is created once, even though Update checks the flag
 		// every frame.

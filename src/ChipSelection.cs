@@ -65,8 +65,8 @@ public class ChipSelection : MonoBehaviour {
 		}
 		// Scale factors against a 1024x768 reference screen; for example, a 2048 wide screen gives
 		// mfX 2.
-		mfX=(float)Screen.width/1024f;
-		mfY=(float)Screen.height/768f;
+		mfX=Screen.width/1024f;
+		mfY=Screen.height/768f;
 	}
 	
 	// Update is called once per frame
@@ -249,7 +249,7 @@ public class ChipSelection : MonoBehaviour {
 					chipObj._chipOddBetBg=Instantiate(_OddBetBg,new Vector3(oddChipSelected.transform.position.x,oddChipSelected.transform.position.y,oddChipSelected.transform.position.z-0.2f),_OddBetBg.transform.rotation) as GameObject;
 					chipObj._chipOddBetText=Instantiate(_OddBetText) as GUIText;
 					chipObj._chipOddBetText.transform.position=Camera.main.WorldToViewportPoint(new Vector3(chipObj._chipOddBetBg.transform.position.x-0.1f,chipObj._chipOddBetBg.transform.position.y,chipObj._chipOddBetBg.transform.position.z));
-					chipObj._chipOddBetText.GetComponent<GUIText>().material.color=Color.black;
+					chipObj._chipOddBetText.material.color=Color.black;
 				}
 				// Only one unit is taken per click; for example, unit 10 at 3X gives a total of
 				// 30, while bet and funds changed by 10 on this click.
@@ -301,7 +301,7 @@ public class ChipSelection : MonoBehaviour {
 		
 		baloonText=Instantiate(_betingAmntDisplayText,new Vector3(chipSelected.transform.position.x,0.3f,chipSelected.transform.position.z),Quaternion.identity) as GUIText;
 		baloonText.transform.position=Camera.main.WorldToViewportPoint(new Vector3(chipSelected.transform.position.x,chipSelected.transform.position.y,chipSelected.transform.position.z+0.1f));
-		baloonText.GetComponent<GUIText>().material.color=Color.black;
+		baloonText.material.color=Color.black;
 		baloonText.text=string.Empty+n;
 		
 		

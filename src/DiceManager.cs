@@ -8,8 +8,8 @@ public class DiceManager : MonoBehaviour {
 	float mfXratio,mfYratio;
 	// Use this for initialization
 	void Start () {
-		mfXratio=(float)Screen.width/1024f;
-		mfYratio=(float)Screen.height/768f;
+		mfXratio=Screen.width/1024f;
+		mfYratio=Screen.height/768f;
 		
 	}
 	

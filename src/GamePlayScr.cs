@@ -209,7 +209,7 @@ public class GamePlayScr : GUIItemsManager {
 
 			baloonText = Instantiate(_betingAmntDisplayText, new Vector3(pos.x, 0.3f, pos.z), Quaternion.identity) as GUIText;
 			baloonText.transform.position = Camera.main.WorldToViewportPoint(new Vector3(pos.x, pos.y, pos.z+0.1f));
-			baloonText.GetComponent<GUIText>().material.color = Color.black;
+			baloonText.material.color = Color.black;
 			baloonText.text = "+" + DataHandler._winigAmount;
 			_winAmnt.text=""+DataHandler._winigAmount;
 			

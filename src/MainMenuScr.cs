@@ -579,7 +579,7 @@ public class MainMenuScr : GUIItemsManager {
 		
 		baloonText = Instantiate(_betingAmntDisplayText) as GUIText;
 		baloonText.transform.position = new Vector3(_Funds.transform.position.x, _Funds.transform.position.y+0.05f, baloon.transform.position.z+0.1f);
-		baloonText.GetComponent<GUIText>().material.color = Color.black;
+		baloonText.material.color = Color.black;
 		baloonText.text = "+" + 200;
 	}
 }

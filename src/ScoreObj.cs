@@ -63,7 +63,7 @@ public class ScoreObj : MonoBehaviour {
     #region Transition
     public void beginAnimationWithCallBack()
     {
-        mfCurrentResolution = (float)Screen.width / (float)Screen.height;
+        mfCurrentResolution = (float)Screen.width / Screen.height;
         // Multiplier is relative to 4:3. On a 16:9 screen it is 1.333 / 1.778 = 0.75.
         mfResMultiplier = mfDefaultResolution / mfCurrentResolution;
         //rescale according to current device resolution
@@ -237,7 +237,7 @@ public class ScoreObj : MonoBehaviour {
             CAction tintAction;
             // The GUITexture is preferred. Without one, a GUIText must be present or reading its
             // material throws.
-            if ((GetComponent<GUITexture>()) != null)
+            if (GetComponent<GUITexture>() != null)
             {
                 CChangeColorGUITexture tint = mAnimObj.AddComponent<CChangeColorGUITexture>();
                 tint.actionWith(GetComponent<GUITexture>(), _EndColor, _duration);
