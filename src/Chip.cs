@@ -19,7 +19,7 @@ public class Chip : MonoBehaviour {
 	private GameObject baloon;
 	private GUIText baloonText;
 	public bool isLost = false;
-	private float mfAlfa1;
+	private float mfWinChipAlfa;
 	private Vector3 chipInitialPosition;
 
 	
@@ -143,7 +143,7 @@ public class Chip : MonoBehaviour {
 	// called to move chip from center to the betting chip 
 	public void MoveChipToDest1OnWin()
 	{
-		mfAlfa1 -= 0.025f;
+		mfWinChipAlfa -= 0.025f;
 		goWinChip.renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b,mfAlfa);
 		// MoveTowards advances 5 units per second and can land exactly on the target, which ends
 		// this phase.
@@ -154,7 +154,7 @@ public class Chip : MonoBehaviour {
 			isMoveStartOnWin = false;
 			isMoveEndOnWin = true;
 			// Full alpha for the copy before the end phase fades it.
-			mfAlfa1 = 1;
+			mfWinChipAlfa = 1;
 			
 		}
 	}
@@ -162,9 +162,9 @@ public class Chip : MonoBehaviour {
 	public void MoveChipToEndDestOnWin()
 	{
 		mfAlfa -= 0.025f;
-		mfAlfa1 -= 0.025f;
+		mfWinChipAlfa -= 0.025f;
 		renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, mfAlfa);
-		goWinChip.renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, mfAlfa1);
+		goWinChip.renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, mfWinChipAlfa);
 		// Wallet position scaled like the table; at 1024x768 it is x 3.5, z 1.5.
 		Vector3 dest = new Vector3(3.5f*Screen.width/1024f, transform.position.y, 1.5f*Screen.height/768f);
 		goWinChip.transform.position = Vector3.Lerp(goWinChip.transform.position, dest, Time.deltaTime * 3);

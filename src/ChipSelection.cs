@@ -11,8 +11,8 @@ public class ChipSelection : MonoBehaviour {
 	RaycastHit mHit;
 	Ray mChipRay;
 	RaycastHit mChipHit;
-	bool mbRun=false;
-	bool mbRun1=false;
+	bool mbIsChipDragged=false;
+	bool mbIsOddChipPressed=false;
 	GameObject mCurrentSellectedObject;
 	GameObject chipSelected;
 	GameObject oddChipSelected;
@@ -24,7 +24,7 @@ public class ChipSelection : MonoBehaviour {
 	int miBetAmount;
 	
 	Vector3 chipSelectedInitialPosition;
-	bool mbFlag=false;
+	bool mbIsChipReturning=false;
 	
 	public GameObject _betingAmntDisplay;
 	public GUIText _betingAmntDisplayText;
@@ -77,7 +77,7 @@ public class ChipSelection : MonoBehaviour {
 		gamePlayObj=GameObject.Find ("GameManager").GetComponent<GamePlay>();
 		ChipSelectionMethod();
 		
-		if (mbFlag==true) {
+		if (mbIsChipReturning==true) {
 			MoveTheChipTowardsTheInitialPosition();
 		}
 	}
@@ -121,7 +121,7 @@ public class ChipSelection : MonoBehaviour {
 						if(DataHandler.getFunds()>=mCurrentSellectedObject.GetComponent<Chip>()._oddBetAmount || mCurrentSellectedObject.GetComponent<Chip>()._mouseClickCount==5)
 						{
 							oddChipSelected=mCurrentSellectedObject;
-							mbRun1=true;
+							mbIsOddChipPressed=true;
 						}
 						else{
 							// "Status" tells the insufficient fund screen which screen to go back
@@ -214,12 +214,12 @@ public class ChipSelection : MonoBehaviour {
 						}
 					}
 					}
-				mbRun=true;
+				mbIsChipDragged=true;
 				}
 			}
 		// The odd chip click is checked before the dropped chip, so on a release where both flags
 		// are set only the odds bet runs that frame.
-		if (Input.GetMouseButtonUp(0) && mbRun1) 
+		if (Input.GetMouseButtonUp(0) && mbIsOddChipPressed) 
 		{
 			chipObj=oddChipSelected.GetComponent<Chip>();
 			chipObj._mouseClickCount++;
@@ -238,7 +238,7 @@ public class ChipSelection : MonoBehaviour {
 				chipObj._mouseClickCount=0;
 				Destroy(chipObj._chipOddBetBg);
 				Destroy(chipObj._chipOddBetText.gameObject);
-				mbRun1=false;
+				mbIsOddChipPressed=false;
 				oddChipSelected=null;
 				
 				
@@ -258,11 +258,11 @@ public class ChipSelection : MonoBehaviour {
 				DataHandler._totalBet[PlayerPrefs.GetInt("StackBtnCount")]+=chipObj._oddBetAmount;
 				DataHandler.setFunds(DataHandler.getFunds()-chipObj._oddBetAmount);
 				print ("odd amnt "+chipObj._totalOddBetAmnt);
-				mbRun1=false;
+				mbIsOddChipPressed=false;
 				oddChipSelected=null;
 			}
 		}
-		else if (Input.GetMouseButtonUp(0) && mbRun==true) {
+		else if (Input.GetMouseButtonUp(0) && mbIsChipDragged==true) {
 			chipSelected.transform.collider.enabled=false;
 			miChipAmount=chipSelected.GetComponent<Chip>()._chipValue;
 			// A drop on a betting area adds the chip to the temporary list and raises both the
@@ -282,7 +282,7 @@ public class ChipSelection : MonoBehaviour {
 			else {
 				// A drop elsewhere sends the copy back to its start, where
 				// MoveTheChipTowardsTheInitialPosition destroys it; the funds are not changed.
-				mbFlag=true;
+				mbIsChipReturning=true;
 				
 			}
 			// Funds drop only when the chip lands on a betting area, matching the total bet added
@@ -290,7 +290,7 @@ public class ChipSelection : MonoBehaviour {
 			if (mChipHit.transform!=null && mChipHit.transform.tag=="Colliders") {
 				DataHandler.setFunds(DataHandler.getFunds()-miChipAmount);
 			}
-			mbRun=false;
+			mbIsChipDragged=false;
 		}		
 	}
 	void BettingAmountDisplayBallon(int n)
@@ -323,7 +323,7 @@ public class ChipSelection : MonoBehaviour {
 		if (chipSelected.transform.position==chipSelectedInitialPosition) {
 			Destroy(chipSelected);
 			chipSelected=null;
-			mbFlag=false;
+			mbIsChipReturning=false;
 		}
 	}
 }

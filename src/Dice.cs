@@ -12,7 +12,7 @@ public class Dice : MonoBehaviour {
 	Vector3 initialPos;
 	GuiHandler guiHandler;
 	public bool _IsSleeping=false;
-	bool mbFlag=true;
+	bool mbIsFaceRead=true;
     // Use this for initialization
     void Start () 
     {
@@ -31,11 +31,11 @@ public class Dice : MonoBehaviour {
 			rigidbody.velocity=new Vector3(-Random.Range(20,26),0,0)*Screen.width/1024;
 			rigidbody.AddTorque(Vector3.right*5);
 			_IsRoll=false;
-			mbFlag=false;
+			mbIsFaceRead=false;
 		}
 		// A die still at its start point is not read, so a die that has not moved gives no
 		// outcome.
-		if (rigidbody.IsSleeping() && mbFlag==false && transform.position!=initialPos) {
+		if (rigidbody.IsSleeping() && mbIsFaceRead==false && transform.position!=initialPos) {
 			diceFace();
 		}
 		
@@ -104,7 +104,7 @@ public class Dice : MonoBehaviour {
 			DataHandler._Dice2OutCome=miDiceOutCome;
 		}
 		// Set so the face is read only once per roll.
-		mbFlag=true;
+		mbIsFaceRead=true;
 		_IsSleeping=true;
 		GameObject.Find("GameManager").GetComponent<GamePlay>().flag=false;
 	}

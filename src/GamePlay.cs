@@ -44,18 +44,12 @@ void Start () {
 		int StackCount=PlayerPrefs.GetInt("StackBtnCount");
 		// Place boxes are looked up by child name in box order 4, 5, 6, 8, 9, 10. Slot index
 		// therefore equals box position.
-		GameObject gameObject=_CollidersParent[StackCount].transform.FindChild("4").gameObject;
-		_PlaceBetColliders[count++] = gameObject;
-		gameObject=_CollidersParent[StackCount].transform.FindChild("5").gameObject;
-		_PlaceBetColliders[count++] = gameObject;
-		gameObject=_CollidersParent[StackCount].transform.FindChild("Six").gameObject;
-		_PlaceBetColliders[count++] = gameObject;
-		gameObject=_CollidersParent[StackCount].transform.FindChild("8").gameObject;
-		_PlaceBetColliders[count++] = gameObject;
-		gameObject=_CollidersParent[StackCount].transform.FindChild("Nine").gameObject;
-		_PlaceBetColliders[count++] = gameObject;
-		gameObject=_CollidersParent[StackCount].transform.FindChild("10").gameObject;
-		_PlaceBetColliders[count++] = gameObject;
+		_PlaceBetColliders[count++] = _CollidersParent[StackCount].transform.FindChild("4").gameObject;
+		_PlaceBetColliders[count++] = _CollidersParent[StackCount].transform.FindChild("5").gameObject;
+		_PlaceBetColliders[count++] = _CollidersParent[StackCount].transform.FindChild("Six").gameObject;
+		_PlaceBetColliders[count++] = _CollidersParent[StackCount].transform.FindChild("8").gameObject;
+		_PlaceBetColliders[count++] = _CollidersParent[StackCount].transform.FindChild("Nine").gameObject;
+		_PlaceBetColliders[count++] = _CollidersParent[StackCount].transform.FindChild("10").gameObject;
 		count = 0;
 		// Don't-place boxes are taken in hierarchy order of the Blank children, not by name order.
 		// The children must be ordered Blank1 to Blank6 to line up with the place slots. A seventh
@@ -249,48 +243,48 @@ void Start () {
 				// On a box number, every chip on Come and Don't Come travels to the matching place
 				// or don't-place box. The amount is added there and then zeroed at the source.
 				// Only 4, 5, 6, 8, 9 and 10 reach this point, since 2, 3, 7, 11 and 12 were
-				// settled above, so obj1 and obj2 are always set.
+				// settled above, so placeBox and dontPlaceBox are always set.
 				_placeBetNoforComeAndDontCome = DataHandler.getDiceOutCome ();
-				Vector3 v1	= Vector3.zero;
-				Vector3 v2	= Vector3.zero;
-				GameObject obj1	= null;
-				GameObject obj2	= null;
+				Vector3 placeBoxPosition	= Vector3.zero;
+				Vector3 dontPlaceBoxPosition	= Vector3.zero;
+				GameObject placeBox	= null;
+				GameObject dontPlaceBox	= null;
 				switch(_placeBetNoforComeAndDontCome) {
 				case 4:
-					obj1	= _PlaceBetColliders[0];
-					v1		= _PlaceBetColliders[0].transform.position;
-					obj2	= _DontPlaceBetColliders[0];
-					v2		= _DontPlaceBetColliders[0].transform.position;
+					placeBox	= _PlaceBetColliders[0];
+					placeBoxPosition	= _PlaceBetColliders[0].transform.position;
+					dontPlaceBox	= _DontPlaceBetColliders[0];
+					dontPlaceBoxPosition	= _DontPlaceBetColliders[0].transform.position;
 					break;
 				case 5:
-					obj1	= _PlaceBetColliders[1];
-					v1		= _PlaceBetColliders[1].transform.position;
-					obj2	= _DontPlaceBetColliders[1];
-					v2		= _DontPlaceBetColliders[1].transform.position;
+					placeBox	= _PlaceBetColliders[1];
+					placeBoxPosition	= _PlaceBetColliders[1].transform.position;
+					dontPlaceBox	= _DontPlaceBetColliders[1];
+					dontPlaceBoxPosition	= _DontPlaceBetColliders[1].transform.position;
 					break;
 				case 6:
-					obj1	= _PlaceBetColliders[2];
-					v1		= _PlaceBetColliders[2].transform.position;
-					obj2	= _DontPlaceBetColliders[2];
-					v2		= _DontPlaceBetColliders[2].transform.position;
+					placeBox	= _PlaceBetColliders[2];
+					placeBoxPosition	= _PlaceBetColliders[2].transform.position;
+					dontPlaceBox	= _DontPlaceBetColliders[2];
+					dontPlaceBoxPosition	= _DontPlaceBetColliders[2].transform.position;
 					break;
 				case 8:
-					obj1	= _PlaceBetColliders[3];
-					v1		= _PlaceBetColliders[3].transform.position;
-					obj2	= _DontPlaceBetColliders[3];
-					v2		= _DontPlaceBetColliders[3].transform.position;
+					placeBox	= _PlaceBetColliders[3];
+					placeBoxPosition	= _PlaceBetColliders[3].transform.position;
+					dontPlaceBox	= _DontPlaceBetColliders[3];
+					dontPlaceBoxPosition	= _DontPlaceBetColliders[3].transform.position;
 					break;
 				case 9:
-					obj1	= _PlaceBetColliders[4];
-					v1		= _PlaceBetColliders[4].transform.position;
-					obj2	= _DontPlaceBetColliders[4];
-					v2		= _DontPlaceBetColliders[4].transform.position;
+					placeBox	= _PlaceBetColliders[4];
+					placeBoxPosition	= _PlaceBetColliders[4].transform.position;
+					dontPlaceBox	= _DontPlaceBetColliders[4];
+					dontPlaceBoxPosition	= _DontPlaceBetColliders[4].transform.position;
 					break;
 				case 10:
-					obj1	= _PlaceBetColliders[5];
-					v1		= _PlaceBetColliders[5].transform.position;
-					obj2	= _DontPlaceBetColliders[5];
-					v2		= _DontPlaceBetColliders[5].transform.position;
+					placeBox	= _PlaceBetColliders[5];
+					placeBoxPosition	= _PlaceBetColliders[5].transform.position;
+					dontPlaceBox	= _DontPlaceBetColliders[5];
+					dontPlaceBoxPosition	= _DontPlaceBetColliders[5].transform.position;
 					break;
 				}			
 				foreach (Transform  t1 in _colliders[PlayerPrefs.GetInt("StackBtnCount")]) {				
@@ -303,10 +297,10 @@ void Start () {
 							// Come chips sit slightly above and in front of the place box (+0.05
 							// y, -0.3 z). Don't Come chips go exactly onto the don't-place box
 							// position.
-							obj.transform.position = new Vector3(v1.x, v1.y + 0.05f, v1.z - 0.3f);
-							obj1.GetComponent<ColliderScript> ()._chipList.Add (obj);
+							obj.transform.position = new Vector3(placeBoxPosition.x, placeBoxPosition.y + 0.05f, placeBoxPosition.z - 0.3f);
+							placeBox.GetComponent<ColliderScript> ()._chipList.Add (obj);
 						}
-						obj1.GetComponent<ColliderScript> ()._betingAmount += t1.gameObject.GetComponent<ColliderScript> ()._betingAmount;
+						placeBox.GetComponent<ColliderScript> ()._betingAmount += t1.gameObject.GetComponent<ColliderScript> ()._betingAmount;
 						t1.gameObject.GetComponent<ColliderScript> ()._betingAmount = 0;
 						t1.gameObject.GetComponent<ColliderScript> ()._chipList.Clear ();
 					}
@@ -315,10 +309,10 @@ void Start () {
 						foreach (GameObject  obj in t1.gameObject.GetComponent<ColliderScript>()._chipList) {
 							obj.collider.enabled = true;
 							obj.tag="OddChip";
-							obj.transform.position = v2;
-							obj2.GetComponent<ColliderScript> ()._chipList.Add (obj);
+							obj.transform.position = dontPlaceBoxPosition;
+							dontPlaceBox.GetComponent<ColliderScript> ()._chipList.Add (obj);
 						}
-						obj2.GetComponent<ColliderScript> ()._betingAmount += t1.gameObject.GetComponent<ColliderScript> ()._betingAmount;
+						dontPlaceBox.GetComponent<ColliderScript> ()._betingAmount += t1.gameObject.GetComponent<ColliderScript> ()._betingAmount;
 						t1.gameObject.GetComponent<ColliderScript> ()._betingAmount = 0;
 						t1.gameObject.GetComponent<ColliderScript> ()._chipList.Clear ();
 					}
