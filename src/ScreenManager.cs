@@ -42,7 +42,6 @@ public class ScreenManager : MonoBehaviour {
 			GUIItemsManager manager = mCurrentScreen.GetComponent<GUIItemsManager>();
 			if(manager != null)
 			{
-				manager.meState = eGUI_ITEMS_MANAGER_STATE.Exiting;
 				manager.meState = eGUI_ITEMS_MANAGER_STATE.ExitComplete;
 			}
 			Destroy(mCurrentScreen);
