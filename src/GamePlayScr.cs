@@ -222,31 +222,16 @@ public class GamePlayScr : GUIItemsManager {
 	/// </summary>
 	private void moveChipToDest()
 	{
-		// Both branches move chips toward the same point and stop once chips[0] is on it.
-		if(iPhoneSettings.generation==iPhoneGeneration.iPodTouch4Gen || iPhoneSettings.generation==iPhoneGeneration.iPhone4)
+		foreach(GameObject chip in chips)
 		{
-			foreach(GameObject chip in chips)
-			{
-				// Moves 5 units per second; target z scales with height, e.g. 768 gives -2.4 and
-				// 1536 gives -4.8.
-				chip.transform.position = Vector3.MoveTowards(chip.transform.position, new Vector3(chip.transform.position.x, 0.03f, -2.4f*Screen.height/768f), Time.deltaTime*5);
-			}
-			// Only chips[0] is checked; an empty chips array throws here.
-			if(chips[0].transform.position.z==-2.4f*Screen.height/768f)
-			{
-				isGamePlayStart = false;
-			}
+			// Moves 5 units per second; target z scales with height, e.g. 768 gives -2.4 and
+			// 1536 gives -4.8.
+			chip.transform.position = Vector3.MoveTowards(chip.transform.position, new Vector3(chip.transform.position.x, 0.03f, -2.4f*Screen.height/768f), Time.deltaTime*5);
 		}
-		else
+		// Only chips[0] is checked; an empty chips array throws here.
+		if(chips[0].transform.position.z==-2.4f*Screen.height/768f)
 		{
-			foreach(GameObject chip in chips)
-			{
-				chip.transform.position = Vector3.MoveTowards(chip.transform.position, new Vector3(chip.transform.position.x, 0.03f, -2.4f*Screen.height/768f), Time.deltaTime*5);
-			}
-			if(chips[0].transform.position.z==-2.4f*Screen.height/768f)
-			{
-				isGamePlayStart = false;
-			}
+			isGamePlayStart = false;
 		}
 	}
 }

@@ -281,13 +281,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum iPhoneGeneration { Unknown, iPhone4, iPodTouch4Gen }
-
-	public static class iPhoneSettings
-	{
-		public static iPhoneGeneration generation { get { return iPhoneGeneration.Unknown; } }
-	}
-
 	// The phone's local notifications, a device service: what would be scheduled is printed.
 	public class LocalNotification
 	{
